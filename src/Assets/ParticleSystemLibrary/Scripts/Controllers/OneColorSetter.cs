@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace ParticlesSystemLibrary
+{
+    public class OneColorSetter : ColorSetter
+    {
+        public override void SetColor(Color color)
+        {
+            if (ParticleSystem == null) return;
+            var main = ParticleSystem.main;
+            var mainStartColor = main.startColor;
+            mainStartColor.colorMax = color;
+            main.startColor = mainStartColor;
+        }
+    }
+}
