@@ -160,8 +160,8 @@ namespace UnityEngine
 
     public enum ParticleSystemStopBehavior
     {
-        StopEmittingAndClear,
-        StopEmitting
+        StopEmitting,
+        StopEmittingAndClear
     }
 
     // Holds the values that the modules read and write; plays and stops, but simulates no particles.
