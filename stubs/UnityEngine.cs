@@ -103,7 +103,7 @@ namespace UnityEngine
             this.gameObject = gameObject;
         }
 
-        public GameObject gameObject { get; }
+        internal GameObject gameObject { get; }
 
         internal List<Transform> Children { get; } = new List<Transform>();
 

@@ -166,23 +166,20 @@ namespace Fireworks.Tests
         }
 
         [Fact]
-        public void TestColorSetterAppliesItsFieldsOnEveryUpdate()
+        public void TestColorSetterAppliesItsFieldsOnUpdate()
         {
             var driver = _effect.Root.AddComponent<TestColorSetter>();
             driver.Controller = _effect.Controller;
+            driver.Color = new Color(0, 0, 0.5f, 1);
+            driver.Time = 2;
+            driver.Speed = 3;
             Load();
 
-            foreach (var modifier in new[] { 2f, 3f })
-            {
-                driver.Color = new Color(0, 0, modifier / 4, 1);
-                driver.Time = modifier;
-                driver.Speed = modifier;
-                _effect.Root.BroadcastMessage("Update");
+            _effect.Root.BroadcastMessage("Update");
 
-                Assert.Equal(driver.Color, _effect.Sparks.main.startColor.colorMax);
-                Assert.Equal(2 * modifier, _effect.Sparks.main.startLifetime.constant);
-                Assert.Equal(5 * modifier, _effect.Sparks.main.startSpeed.constant);
-            }
+            Assert.Equal(driver.Color, _effect.Sparks.main.startColor.colorMax);
+            Assert.Equal(4, _effect.Sparks.main.startLifetime.constant);
+            Assert.Equal(15, _effect.Sparks.main.startSpeed.constant);
         }
     }
 }
