@@ -14,7 +14,7 @@ namespace Evvavo.Types.Fireworks_526ca583207d4f8e8d9c3a43e0fc4232
                 EmissionForm.Box => ParticleSystemShapeType.Box,
                 EmissionForm.Rectangle => ParticleSystemShapeType.Rectangle,
                 EmissionForm.Circle => ParticleSystemShapeType.Circle,
-                _ => throw new ArgumentOutOfRangeException("form", form, null)
+                _ => throw new ArgumentOutOfRangeException(nameof(form), form, null)
             };
         }
     }
