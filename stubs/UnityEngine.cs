@@ -96,8 +96,6 @@ namespace UnityEngine
 
     public class Transform
     {
-        private Transform _parent;
-
         internal Transform(GameObject gameObject)
         {
             this.gameObject = gameObject;
@@ -109,9 +107,7 @@ namespace UnityEngine
 
         public void SetParent(Transform parent)
         {
-            _parent?.Children.Remove(this);
-            _parent = parent;
-            _parent?.Children.Add(this);
+            parent.Children.Add(this);
         }
     }
 
